@@ -1,0 +1,43 @@
+using System.ComponentModel;
+using System.Windows.Media.Imaging;
+
+namespace HauntedGame
+{
+    internal unsafe class MLandscapeTargetListWrapper : System.ComponentModel.INotifyPropertyChanged
+    {
+        private int index;
+        private FLandscapeTargetListInfo* targetinfo;
+        private BitmapSource bitmap;
+
+        public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        {
+            // Copied to a local so an unsubscribe between the null check and the call cannot null
+            // it.
+            var value = PropertyChanged;
+            if (value != null)
+            {
+                value(value0, value1);
+            }
+        }
+
+        public int GetIndex()
+        {
+            return index;
+        }
+
+        public BitmapSource Bitmap { get { return bitmap; } }
+
+        public string TargetName
+        {
+            get
+            {
+                // Treats the start of the target info as an FString, so the name must sit at
+                // offset zero of that struct.
+                FString* name = (FString*)targetinfo;
+                return new string(Module1.FStringData(name), 0, Module1.FStringLength(name));
+            }
+        }
+    }
+}
