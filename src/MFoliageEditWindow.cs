@@ -86,6 +86,15 @@ internal class MFoliageMeshWrapper : System.ComponentModel.INotifyPropertyChange
     private unsafe FFoliageMeshUIInfo* mesh;
     private unsafe UInstancedFoliageSettings* settings;
     private BitmapSource bitmap;
+    /// <summary>
+    /// The thumbnail is rendered by the editor, so bitmap stays empty here.
+    /// </summary>
+    public unsafe MFoliageMeshWrapper(int InIndex, FFoliageMeshUIInfo* InMesh)
+    {
+        index = InIndex;
+        mesh = InMesh;
+        settings = InMesh->Settings;
+    }
     public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
     [SpecialName]
     protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
@@ -136,6 +145,12 @@ internal class MFoliageEditWindow : MWPFWindowWrapper, System.ComponentModel.INo
     }
     protected readonly CorePtr<M3DActorPropertiesWindow> DroppedAssets;
     protected unsafe FEdModeFoliage* FoliageEditSystem;
+    public unsafe MFoliageEditWindow(FEdModeFoliage* InFoliageEditSystem)
+    {
+        FoliageEditSystem = InFoliageEditSystem;
+        DroppedAssets = new CorePtr<M3DActorPropertiesWindow>();
+        FoliageMeshesProperty = new FoliageMeshListWrapper(InFoliageEditSystem);
+    }
     public unsafe void RefreshMeshList()
     {
         // The native list is rebuilt first; notifying earlier would show stale entries.

@@ -9,6 +9,15 @@ namespace HauntedGame
         private FLandscapeTargetListInfo* targetinfo;
         private BitmapSource bitmap;
 
+        /// <summary>
+        /// The thumbnail is rendered by the editor, so bitmap stays empty here.
+        /// </summary>
+        public MLandscapeTargetListWrapper(int InIndex, FLandscapeTargetListInfo* InTargetInfo)
+        {
+            index = InIndex;
+            targetinfo = InTargetInfo;
+        }
+
         public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
