@@ -70,9 +70,9 @@ internal class ExportFilterCheckBoxListViewItem : System.ComponentModel.INotifyP
     }
     public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
     [SpecialName]
-    protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object Sender, System.ComponentModel.PropertyChangedEventArgs Args)
     {
-        if (PropertyChanged != null) PropertyChanged(value0, value1);
+        if (PropertyChanged != null) PropertyChanged(Sender, Args);
     }
     public virtual void OnPropertyChanged(string Info)
     {
@@ -97,9 +97,9 @@ internal class MFoliageMeshWrapper : System.ComponentModel.INotifyPropertyChange
     }
     public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
     [SpecialName]
-    protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object Sender, System.ComponentModel.PropertyChangedEventArgs Args)
     {
-        if (PropertyChanged != null) PropertyChanged(value0, value1);
+        if (PropertyChanged != null) PropertyChanged(Sender, Args);
     }
     public unsafe UStaticMesh* GetStaticMesh()
     {
@@ -163,9 +163,9 @@ internal class MFoliageEditWindow : MWPFWindowWrapper, System.ComponentModel.INo
     }
     public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
     [SpecialName]
-    protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+    protected virtual void raise_PropertyChanged(object Sender, System.ComponentModel.PropertyChangedEventArgs Args)
     {
-        if (PropertyChanged != null) PropertyChanged(value0, value1);
+        if (PropertyChanged != null) PropertyChanged(Sender, Args);
     }
     public void RefreshAllProperties()
     {

@@ -20,14 +20,14 @@ namespace HauntedGame
 
         public virtual event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-        protected virtual void raise_PropertyChanged(object value0, System.ComponentModel.PropertyChangedEventArgs value1)
+        protected virtual void raise_PropertyChanged(object Sender, System.ComponentModel.PropertyChangedEventArgs Args)
         {
             // Copied to a local so an unsubscribe between the null check and the call cannot null
             // it.
-            var value = PropertyChanged;
-            if (value != null)
+            var Handler = PropertyChanged;
+            if (Handler != null)
             {
-                value(value0, value1);
+                Handler(Sender, Args);
             }
         }
 
