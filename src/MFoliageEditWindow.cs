@@ -216,7 +216,7 @@ internal class MFoliageEditWindow : MWPFWindowWrapper, System.ComponentModel.INo
             }
             finally
             {
-                ((System.IDisposable)DroppedAssets).Dispose();
+                DroppedAssets.Dispose();
             }
         }
         else
