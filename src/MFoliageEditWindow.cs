@@ -1,10 +1,7 @@
-using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using Microsoft.VisualC;
 using UnrealEd;
 
 internal class ExportFilterCheckBoxListViewItem : System.ComponentModel.INotifyPropertyChanged
