@@ -18,7 +18,7 @@ internal struct FLandscapeTargetListInfo
     public FString TargetName;
 }
 
-internal static unsafe class Module1
+internal static unsafe class FStringMethods
 {
     public static char* FStringData(FString* Str)
     {

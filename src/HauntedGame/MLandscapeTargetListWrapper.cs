@@ -44,7 +44,7 @@ namespace HauntedGame
                 // Treats the start of the target info as an FString, so the name must sit at
                 // offset zero of that struct.
                 FString* name = (FString*)targetinfo;
-                return new string(Module1.FStringData(name), 0, Module1.FStringLength(name));
+                return new string(FStringMethods.FStringData(name), 0, FStringMethods.FStringLength(name));
             }
         }
     }
